@@ -96,9 +96,9 @@ public class Generator : MonoBehaviour {
 		way = 0;
 		BarControl = 0;
 
-		// The slider's maximum is CurrentLevel + 21, while a level places CurrentLevel*2 + 22
-		// pieces, so BarControl can run past the maximum.
-		slider.maxValue = MApplication.CurrentLevel + 21 ;
+		// The slider's maximum is the level's piece count (BarCountInLevel), which Update fills
+		// with BarControl.
+		slider.maxValue = MApplication.CurrentLevel * 2 + 22 ;
 
 
 		// Places 14 pieces ahead of the player at load. More are added later through StartGener.

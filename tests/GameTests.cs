@@ -52,6 +52,7 @@ public class GameTests {
 			Assert.Contains(under, triggers);
 		}
 		Assert.Equal(14 * dangersPerPiece, Level.Made(level.generator.Dangerous).Length);
+		Assert.Equal(number * 2 + 22, level.slider.maxValue);
 		Assert.Equal(14, level.slider.value);
 	}
 
