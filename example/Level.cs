@@ -144,14 +144,21 @@ public class Level {
 		return Host.objects.Where(o => prefabs.Any(p => o.name == p.name + "(Clone)")).ToArray();
 	}
 
+	// How many are placed, and where the newest one stands.
+	static string Placed (params GameObject[] prefabs) {
+		var made = Made(prefabs);
+		return made.Length + " newest at " + made.Last().transform.position;
+	}
+
 	/// <summary>
-	/// One line read from the scene: heading, hero, progress, what is placed, stars, panel, sound.
+	/// One line read from the scene: heading, hero, progress, what is placed (and where the newest
+	/// piece and junction stand), stars, panel, sound.
 	/// </summary>
 	public string State () {
 		var hero = player.transform;
 		int turn = ((int)MathF.Round(MathF.Atan2(hero.rotation.y, hero.rotation.w) * 360f / MathF.PI) + 360) % 360;
 		return $"per {SwipeControlXY.per} pos {hero.position} rot {turn} bars {Generator.BarControl}"
-			+ $" slider {slider.value}/{slider.maxValue} pieces {Made(generator.bars).Length} junctions {Made(generator.TurnBar).Length}"
+			+ $" slider {slider.value}/{slider.maxValue} pieces {Placed(generator.bars)} junctions {Placed(generator.TurnBar)}"
 			+ $" dangers {Made(generator.Dangerous).Length} stars {Made(generator.star).Length} taken {Bonus.starscount}"
 			+ $" panel {(ui.panel.activeSelf ? "up" : "down")} {ui.stars.Count(s => s.activeSelf)} sound {SoundManager.instance.GetSoundValue()}";
 	}

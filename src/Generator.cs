@@ -578,10 +578,9 @@ public class Generator : MonoBehaviour {
 			if (TurnBar == null) {
 				Debug.LogError("Error: TurnBar is missing.");
 			} else {
-				// This switch reads this class's own per, not SwipeControlXY.per. It adds a piece
-				// one barlength further on, then sets barroot from the last chosen piece's prefab
-				// rotation for later placements.
-				switch (per) {
+				// Adds a junction one barlength further on along the heading, then sets barroot
+				// from the last chosen piece's prefab rotation for later placements.
+				switch (SwipeControlXY.per) {
 				case 1:
 					barposZ += barlength;
 					barpos = new Vector3 (barposX, barposY, barposZ);

@@ -101,6 +101,8 @@ public class GameTests {
 		Play(level, "enter TurnBar", Right);
 		Assert.Equal(2, SwipeControlXY.per);
 		Assert.Equal(15, Generator.BarControl);
+		var piece = Level.Made(level.generator.bars).Last().transform.position;
+		Assert.Equal(piece with { x = piece.x + 9.9f }, Level.Newest("TurnBar").transform.position);
 		Play(level, "exit TurnBar");
 		Assert.Equal(Quaternion.Euler(0, 90, 0), level.player.transform.rotation);
 
