@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class Level {
-	public const float FrameTime = 1f / 60;
+	const float FrameTime = 1f / 60;
 	// Frames run after each event, enough for the hero to settle in his lane and heading.
 	const int SettleFrames = 60;
 

@@ -37,7 +37,7 @@ namespace UnityEngine {
 		/// before an object's first Update; then Update and OnGUI. Objects made during the frame
 		/// join from the next one.
 		/// </summary>
-		public static void Frame(float deltaTime = 1f / 60) {
+		public static void Frame(float deltaTime) {
 			Time.deltaTime = deltaTime;
 			Time.realtimeSinceStartup += deltaTime;
 			var objects = scene.ToArray();
