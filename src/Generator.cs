@@ -177,7 +177,6 @@ public class Generator : MonoBehaviour {
 				flag4 = true;
 				barroot = new Quaternion(0f, 90f, 0f, 0f);
 				flagasd = true;
-				barposX = StartBar.transform.position.x;
 				barpos = new Vector3 (barposX, barposY, barposZ);
 				// flagqwe is set on the X headings, so the first +Z piece after them is pushed 2
 				// units further along Z.

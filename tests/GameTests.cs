@@ -106,8 +106,11 @@ public class GameTests {
 		Play(level, "exit TurnBar");
 		Assert.Equal(Quaternion.Euler(0, 90, 0), level.player.transform.rotation);
 
+		// Back on +Z the track goes on from the junction he turned at.
+		var junction = Level.Newest("TurnBar").transform.position;
 		Play(level, "enter TurnBar", Left, "exit TurnBar");
 		Assert.Equal(1, SwipeControlXY.per);
+		Assert.Equal(junction.x, Level.Made(level.generator.bars).Last().transform.position.x);
 		Assert.Equal(Quaternion.Euler(0, 0, 0), level.player.transform.rotation);
 	}
 
