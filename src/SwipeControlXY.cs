@@ -376,8 +376,8 @@ public static int per;
 							if (Input.GetMouseButtonUp(0)) {
 								
 								// Saved before any lane change so a later danger hit can revert
-								// it.
-								oldway=wayZ;
+								// it: wayX on the strafe headings 2 and 4, wayZ on the others.
+								oldway=(per==2 || per==4) ? wayX : wayZ;
 								if (flagLevo && PravoRect.Contains(tPos)) {
 									// Inside a junction trigger a sideways swipe turns instead of
 									// changing lane; the position snaps to the junction and the

@@ -127,6 +127,11 @@ public class GameTests {
 		level.generator.TurnBar.GetComponent<SwipePravo>().dietrig[2].SetActive(true);
 		Play(level, "enter dietrig");
 		Assert.Equal(SwipeControlXY.WayPosX, HeroX(level), 2);
+
+		// On heading 2 the lane he left is counted across the track (wayX).
+		Play(level, "enter TurnBar", Left, "exit TurnBar", Left, Right, "enter barrier");
+		Assert.Equal(2, SwipeControlXY.per);
+		Assert.Equal(SwipeControlXY.WayPosZ + 0.5f, level.player.transform.position.z, 2);
 	}
 
 	[Fact]
