@@ -474,9 +474,9 @@ public static int per;
 							}
 						
 						//update some of the skew arrays
-						for (int i = 1; i < prevSmoothValueX.Length; i++) {
+						for (int i = prevSmoothValueX.Length-1; i > 0; i--) {
 							prevSmoothValueX[i] = prevSmoothValueX[i-1];}
-						for (int j = 1; j < prevSmoothValueY.Length; j++) {
+						for (int j = prevSmoothValueY.Length-1; j > 0; j--) {
 							prevSmoothValueY[j] = prevSmoothValueY[j-1];
 						}
 						prevSmoothValueX[0] = smoothValue.x;
