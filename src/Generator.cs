@@ -462,7 +462,7 @@ public class Generator : MonoBehaviour {
 						dangerpos = new Vector3 (barposX + bar3r, barposY, barposZ + dangerway);
 						way = 4;
 						dangerroot = Dangerous [randomDangerous].transform.rotation * Quaternion.Euler (0f, 0f, 270);
-						GameObject Danger = Instantiate (Dangerous [randomDangerous], dangerpos, dangerroot) as GameObject;
+						GameObject.Instantiate (Dangerous [randomDangerous], dangerpos, dangerroot);
 						break;
 					}
 				}
@@ -635,8 +635,6 @@ public class Generator : MonoBehaviour {
 	public void StartGener() {
 		if (flagGener == true) {
 			Gener();
-			int count = 0;
-			count++;
 			flagGener = false;
 		}
 	}

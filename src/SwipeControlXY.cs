@@ -247,7 +247,6 @@ public static int per;
 		switch (per) {
 		//--------------------НОРМАЛЬ--------------------
 		case 1:
-			float temp=player.transform.position.x;
 			switch (wayZ) {
 			case 1:
 				transform.position = Vector3.Lerp(transform.position,new Vector3(WayPosX-2,transform.position.y,transform.position.z),   15*Time.deltaTime);

@@ -33,8 +33,8 @@ public class SwipePravo : MonoBehaviour {
 				int rnd=Random.Range(1,3);
 				if (rnd==1) {
 				// Arrays are indexed by heading, so each needs at least four entries.
-				Rigidbody door1=doorR[SwipeControlXY.per-1].AddComponent<Rigidbody>();
-				Rigidbody door2 = doorL[SwipeControlXY.per - 1].AddComponent<Rigidbody>();
+				doorR[SwipeControlXY.per-1].AddComponent<Rigidbody>();
+				doorL[SwipeControlXY.per - 1].AddComponent<Rigidbody>();
 				exp[SwipeControlXY.per-1].SetActive(true);
 				fire[SwipeControlXY.per - 1].SetActive(true);
 				dietrig[SwipeControlXY.per - 1].SetActive(true);
