@@ -250,20 +250,20 @@ public static int per;
 			switch (wayZ) {
 			case 1:
 				transform.position = Vector3.Lerp(transform.position,new Vector3(WayPosX-2,transform.position.y,transform.position.z),   15*Time.deltaTime);
-				if (Danger.flagasd & !Danger.flagboxjump) {
+				if (Danger.flagHit & !Danger.flagboxjump) {
 					// A danger hit restores the lane stored at the last release and copies it to
 					// both lane counters, undoing the blocked lane change.
-					wayZ = oldway;wayX = wayZ;Danger.flagasd = false;}
+					wayZ = oldway;wayX = wayZ;Danger.flagHit = false;}
 				break;
 			case 2:
 				transform.position = Vector3.Lerp(transform.position,new Vector3(WayPosX,transform.position.y,transform.position.z),15*Time.deltaTime);
-				if (Danger.flagasd & !Danger.flagboxjump) {
-					wayZ = oldway;wayX = wayZ;Danger.flagasd = false;}
+				if (Danger.flagHit & !Danger.flagboxjump) {
+					wayZ = oldway;wayX = wayZ;Danger.flagHit = false;}
 				break;
 			case 3:
 				transform.position = Vector3.Lerp(transform.position,new Vector3(WayPosX+2,transform.position.y,transform.position.z),15*Time.deltaTime);
-				if (Danger.flagasd & !Danger.flagboxjump) {
-					wayZ = oldway;wayX = wayZ;Danger.flagasd = false;}
+				if (Danger.flagHit & !Danger.flagboxjump) {
+					wayZ = oldway;wayX = wayZ;Danger.flagHit = false;}
 				break;
 			}
 			break;
@@ -273,19 +273,19 @@ public static int per;
 			case 1:
 				// Strafe lanes are only 0.5 apart, against 2 on the forward heading.
 				transform.position = Vector3.Lerp(transform.position,new Vector3(transform.position.x,transform.position.y,WayPosZ+0.5f),   15*Time.deltaTime);
-				if ( Danger.flagasd) {
+				if ( Danger.flagHit) {
 					Debug.Log("FLAG ASD");
-					wayZ = oldway;wayX = wayZ;Danger.flagasd = false;}
+					wayZ = oldway;wayX = wayZ;Danger.flagHit = false;}
 				break;
 			case 2:
 				transform.position = Vector3.Lerp(transform.position,new Vector3(transform.position.x,transform.position.y,WayPosZ),   15*Time.deltaTime);
-				if ( Danger.flagasd) {
-					wayZ = oldway;wayX = wayZ;Danger.flagasd = false;}
+				if ( Danger.flagHit) {
+					wayZ = oldway;wayX = wayZ;Danger.flagHit = false;}
 				break;
 			case 3:
 				transform.position = Vector3.Lerp(transform.position,new Vector3(transform.position.x,transform.position.y,WayPosZ-0.5f),   15*Time.deltaTime);
-				if ( Danger.flagasd) {
-					wayZ = oldway;wayX = wayZ;Danger.flagasd = false;}
+				if ( Danger.flagHit) {
+					wayZ = oldway;wayX = wayZ;Danger.flagHit = false;}
 				break;
 			}
 			break;
@@ -294,18 +294,18 @@ public static int per;
 			switch (wayZ) {
 			case 1:
 				transform.position = Vector3.Lerp(transform.position,new Vector3(WayPosX+0.5f,transform.position.y,transform.position.z),15*Time.deltaTime);
-				if (DieScript.flagasd) {
-					wayZ = oldway;wayX = wayZ;DieScript.flagasd = false;}
+				if (DieScript.flagHit) {
+					wayZ = oldway;wayX = wayZ;DieScript.flagHit = false;}
 				break;
 			case 2:
 				transform.position = Vector3.Lerp(transform.position,new Vector3(WayPosX,transform.position.y,transform.position.z),15*Time.deltaTime);
-				if (DieScript.flagasd) {
-					wayZ = oldway;wayX = wayZ;DieScript.flagasd = false;}
+				if (DieScript.flagHit) {
+					wayZ = oldway;wayX = wayZ;DieScript.flagHit = false;}
 				break;
 			case 3:
 				transform.position = Vector3.Lerp(transform.position,new Vector3(WayPosX-0.5f,transform.position.y,transform.position.z),15*Time.deltaTime);
-				if (DieScript.flagasd) {
-					wayZ = oldway;wayX = wayZ;DieScript.flagasd = false;}
+				if (DieScript.flagHit) {
+					wayZ = oldway;wayX = wayZ;DieScript.flagHit = false;}
 				break;
 			}
 			break;		
@@ -314,18 +314,18 @@ public static int per;
 			switch (wayX) {
 			case 1:
 				transform.position = Vector3.Lerp(transform.position,new Vector3(transform.position.x,transform.position.y,WayPosZ-0.5f),   15*Time.deltaTime);
-				if ( DieScript.flagasd) {
-					wayZ = oldway;wayX = wayZ;DieScript.flagasd = false;}
+				if ( DieScript.flagHit) {
+					wayZ = oldway;wayX = wayZ;DieScript.flagHit = false;}
 				break;
 			case 2:
 				transform.position = Vector3.Lerp(transform.position,new Vector3(transform.position.x,transform.position.y,WayPosZ),   15*Time.deltaTime);
-				if ( DieScript.flagasd) {
-					wayZ = oldway;wayX = wayZ;DieScript.flagasd = false;}
+				if ( DieScript.flagHit) {
+					wayZ = oldway;wayX = wayZ;DieScript.flagHit = false;}
 				break;
 			case 3:
 				transform.position = Vector3.Lerp(transform.position,new Vector3(transform.position.x,transform.position.y,WayPosZ+0.5f),   15*Time.deltaTime);
-				if ( DieScript.flagasd) {
-					wayZ = oldway;wayX = wayZ;DieScript.flagasd = false;}
+				if ( DieScript.flagHit) {
+					wayZ = oldway;wayX = wayZ;DieScript.flagHit = false;}
 				break;
 			}
 			break;

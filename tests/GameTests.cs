@@ -17,8 +17,8 @@ public class GameTests {
 	public GameTests () {
 		Random.InitState(7);
 		Bonus.starscount = 0;
-		Danger.flagasd = Danger.flagboxjump = false;
-		DieScript.flagasd = false;
+		Danger.flagHit = Danger.flagboxjump = false;
+		DieScript.flagHit = false;
 		AudioListener.volume = 1f;
 	}
 
