@@ -40,7 +40,7 @@ public class Generator : MonoBehaviour {
 	private int turnbarroot = 0;
 	private float barturn = 0f;
 	private int doroga = 0;
-	private float qwe = 0f;
+	private float roadOffset = 0f;
 	private int randomDangerous = 0;
 	private int per = 1;
 	public int EnemyConst = 1;
@@ -59,7 +59,7 @@ public class Generator : MonoBehaviour {
 	public float wayRight;
 
 	public bool flagGener = false;
-	private bool flagasd = true;
+	private bool flagAfterZ = true;
 	private bool flagasd2 = true;
 	private bool flagasd3 = true;
 	private bool StopGener = false;
@@ -67,7 +67,7 @@ public class Generator : MonoBehaviour {
 	private bool flagBarTurn = false;
 	private bool enemyrun = false;
 
-	private float zxc = 0f;
+	private float dangerZ = 0f;
 
 	public static int way = 0;
 	public static int BarControl = 0;
@@ -75,8 +75,8 @@ public class Generator : MonoBehaviour {
 	public static bool flagExp = false;
 	public static bool flagFinish = false;
 
-	private int asd = 0;
-	private bool flagqwe = false;
+	private int dangerAhead = 0;
+	private bool flagAfterX = false;
 	private bool flag4 = false;
 	private bool flag3 = false;
 	private bool flagdoorsector = false;
@@ -87,7 +87,7 @@ public class Generator : MonoBehaviour {
 
 		flagFinish = false;
 		per = 1;
-		flagasd = true;
+		flagAfterZ = true;
 		barposX = StartBar.transform.position.x;
 		barposY = StartBar.transform.position.y;
 		barposZ = StartBar.transform.position.z;
@@ -176,13 +176,13 @@ public class Generator : MonoBehaviour {
 				barposX = SwipeControlXY.TurnPosX;
 				flag4 = true;
 				barroot = new Quaternion(0f, 90f, 0f, 0f);
-				flagasd = true;
+				flagAfterZ = true;
 				barpos = new Vector3 (barposX, barposY, barposZ);
-				// flagqwe is set on the X headings, so the first +Z piece after them is pushed 2
-				// units further along Z.
-				if (flagqwe) {
+				// flagAfterX is set on the X headings, so the first +Z piece after them is pushed
+				// 2 units further along Z.
+				if (flagAfterX) {
 					barpos.z += 2f;
-					flagqwe = false;
+					flagAfterX = false;
 					flag4 = true;
 				}
 				GameObject.Instantiate (bars [randomBar], barpos, barroot);
@@ -191,7 +191,7 @@ public class Generator : MonoBehaviour {
 				break;
 
 			case 2:
-				flagqwe = true;
+				flagAfterX = true;
 				barposZ = SwipeControlXY.TurnPosZ;
 				barposX += barlength;
 				if (((randomBar == 7) && (step == 1))) {
@@ -206,11 +206,11 @@ public class Generator : MonoBehaviour {
 				if (randomBar != 7 && randomBar != 6) {
 					barroot = Quaternion.Euler (0f, 90f, 0f);
 				}
-				// flagasd is set by headings 1 and 3, so the first +X piece after a Z leg starts 5
-				// units past TurnPosX, not the running X.
-				if (flagasd) {
+				// flagAfterZ is set by headings 1 and 3, so the first +X piece after a Z leg starts
+				// 5 units past TurnPosX, not the running X.
+				if (flagAfterZ) {
 					barposX = SwipeControlXY.TurnPosX + 5f;
-					flagasd = false;
+					flagAfterZ = false;
 				}
 				barpos = new Vector3 (barposX, barposY, barposZ);
 
@@ -241,7 +241,7 @@ public class Generator : MonoBehaviour {
 
 				} else{
 					barroot = new Quaternion(0, 0, 0, 0);
-					flagasd = true;
+					flagAfterZ = true;
 					barpos = new Vector3 (barposX, barposY, barposZ);
 					barpos.z -= 2f;
 					GameObject.Instantiate (bars[randomBar], barpos, barroot);
@@ -255,7 +255,7 @@ public class Generator : MonoBehaviour {
 			case 4:
 				barposZ = SwipeControlXY.TurnPosZ;
 				barposX -= barlength;
-				flagqwe = true;
+				flagAfterX = true;
 				if (((randomBar == 7) && (step == 1))) {
 					randomBar = Random.Range (0, bars.Length - 2);
 				}
@@ -306,15 +306,15 @@ public class Generator : MonoBehaviour {
 			switch (doroga) {
 			
 			case 1:
-				qwe = -7f;
+				roadOffset = -7f;
 				break;
 
 			case 2:
-				qwe = 0f;
+				roadOffset = 0f;
 				break;
 
 			case 3:
-				qwe = 7f;
+				roadOffset = 7f;
 				break;
 			}
 
@@ -369,13 +369,13 @@ public class Generator : MonoBehaviour {
 					switch (ran) {
 
 					case 1:
-						asd = 7;
+						dangerAhead = 7;
 						break;
 					case 2:
-						asd = 14;
+						dangerAhead = 14;
 						break;
 					case 3:
-						asd = 21;
+						dangerAhead = 21;
 						break;
 					}
 					// Random.Range with ints leaves out the upper bound, so bar3 is 0 or 1 and
@@ -398,8 +398,8 @@ public class Generator : MonoBehaviour {
 							dangerway = -2f;
 							break;
 						}
-						dangerpos = new Vector3 (barposX + dangerway, barposY, barposZ + asd);
-						zxc = barposZ + asd;
+						dangerpos = new Vector3 (barposX + dangerway, barposY, barposZ + dangerAhead);
+						dangerZ = barposZ + dangerAhead;
 						// Each heading rolls the prefab's own rotation about Z by 0, 90, 180 or
 						// 270 degrees.
 						dangerroot = Dangerous [randomDangerous].transform.rotation * Quaternion.Euler (0f, 0f, 0);
@@ -468,9 +468,9 @@ public class Generator : MonoBehaviour {
 				}
 			}
 
-			// a1 starts from the piece's Z, so the star lands 5 ahead of it on +Z and 5 behind it
+			// starZ starts from the piece's Z, so the star lands 5 ahead of it on +Z and 5 behind it
 			// on -Z.
-			float a1 = barposZ;
+			float starZ = barposZ;
 			int random = Random.Range (1, 3);
 
 			if (BonusGener) {
@@ -490,10 +490,10 @@ public class Generator : MonoBehaviour {
 							dangerway = -2f;
 							break;
 						}
-						a1 += 5f;
+						starZ += 5f;
 						starroot = Quaternion.Euler (0f, 0f, 0f);
 						starcoord = randcoord;
-						starcoord = new Vector3 (barposX + dangerway, 0.1f, a1);
+						starcoord = new Vector3 (barposX + dangerway, 0.1f, starZ);
 						starcoord.y += 0.5f;
 						GameObject.Instantiate (star, starcoord, starroot);
 						break;
@@ -512,7 +512,7 @@ public class Generator : MonoBehaviour {
 							dangerway = -0.5f;
 							break;
 						}
-						a1 += 5f;
+						starZ += 5f;
 						starroot = Quaternion.Euler (0f, 0f, 0f);
 						starcoord = randcoord;
 						starcoord = new Vector3 (barposX, 0.1f, barposZ + dangerway - 0.3f);
@@ -534,10 +534,10 @@ public class Generator : MonoBehaviour {
 							dangerway = -0.5f;
 							break;
 						}
-						a1 -= 5f;
+						starZ -= 5f;
 						starroot = Quaternion.Euler (0f, 0f, 0f);
 						starcoord = randcoord;
-						starcoord = new Vector3 (barposX + dangerway, 0.1f, a1);
+						starcoord = new Vector3 (barposX + dangerway, 0.1f, starZ);
 						if (step == 1) {
 							GameObject.Instantiate (star, starcoord, starroot);
 						}
@@ -556,7 +556,7 @@ public class Generator : MonoBehaviour {
 							dangerway = -0.5f;
 							break;
 						}
-						a1 -= 5f;
+						starZ -= 5f;
 						starroot = Quaternion.Euler (0f, 0f, 0f);
 						starcoord = randcoord;
 						starcoord = new Vector3 (barposX, 0.1f, barposZ + dangerway - 0.1f);
