@@ -33,7 +33,7 @@ public class SwipeControlXY : MonoBehaviour {
 	public Matrix4x4 matrix = Matrix4x4.identity;
 	
 	/// <summary>
-	/// Only its length is read; mouse input uses the single mouseStartArea instead.
+	/// Never read; mouse input uses the single mouseStartArea instead.
 	/// </summary>
 	int[] fingerStartArea = new int[20];
 
